@@ -13,6 +13,8 @@ namespace SelvaVex
         public frmMain()
         {
             InitializeComponent();
+            // Mono lays out a ToolStripTextBox only as wide as its text, so an empty one vanishes.
+            TxtTableInfo.TextBox.MinimumSize = new System.Drawing.Size(TxtTableInfo.Width, 0);
         }
 
         /// <summary>
