@@ -316,11 +316,12 @@ namespace TXTextControl
         {
             table.CaretCell(out int column);
             bool after = position == TableAddPosition.After;
-            table.columns.Insert(after ? column + 1 : column, new TableColumn { Width = table.columns[column].Width });
+            int index = after ? column + 1 : column;
+            table.columns.Insert(index, new TableColumn { Width = table.columns[column].Width });
             foreach (List<TableCell> cells in table.rows)
             {
                 table.doc.Replace(after ? cells[column].End : cells[column].Start, 0, "\t", table);
-                cells.Insert(after ? column + 1 : column, new TableCell { table = table });
+                cells.Insert(index, new TableCell { table = table });
             }
         }
     }
