@@ -232,7 +232,7 @@ namespace SelvaVex
         
         public void TableText(int TblID, int Row, int Col, string cText)
         {
-            (ctl.Tables as TXTextControl.TableBaseCollection).GetItem(TblID).Cells.GetItem(Row, Col).Text = cText;
+            ctl.Tables.GetItem(TblID).Cells.GetItem(Row, Col).Text = cText;
         }
         
         public void SelFieldsText(int cStartFieldID, int cEndFieldID)
@@ -255,7 +255,7 @@ namespace SelvaVex
         
         public void SelTableCell(int TblID, int Row, int Col)
         {
-            (ctl.Tables as TXTextControl.TableBaseCollection).GetItem(TblID).Cells.GetItem(Row, Col).Select();
+            ctl.Tables.GetItem(TblID).Cells.GetItem(Row, Col).Select();
         }
         
         public void SelText(int cStart, int cLength)
@@ -298,27 +298,27 @@ namespace SelvaVex
             int retval = ctl.Selection.Start;
             // The caret is moved into row SelRow, column 1, because Rows.Add inserts relative to
             // the current input position. The caller's caret position is restored afterwards.
-            ctl.Selection.Start = (ctl.Tables as TXTextControl.TableBaseCollection).GetItem(TblID).Cells.GetItem(SelRow, 1).Start;
-            (ctl.Tables as TXTextControl.TableBaseCollection).GetItem(TblID).Rows.Add(cPosition, InsertNoRow);
+            ctl.Selection.Start = ctl.Tables.GetItem(TblID).Cells.GetItem(SelRow, 1).Start;
+            ctl.Tables.GetItem(TblID).Rows.Add(cPosition, InsertNoRow);
             ctl.Selection.Start = retval;
         }
         
         public void SetTableColWidth(int TblID, int cCol, int nWidth)
         {
-            (ctl.Tables as TXTextControl.TableBaseCollection).GetItem(TblID).Columns.GetItem(cCol).Width = nWidth;
+            ctl.Tables.GetItem(TblID).Columns.GetItem(cCol).Width = nWidth;
         }
         
         public void SetTableColWidth(int TblID, int cCol, double nPercent)
         {
             double myWidth = 0;
-            for (int i = 1; i <= (ctl.Tables as TXTextControl.TableBaseCollection).GetItem(TblID).Columns.Count; i += 1)
-                myWidth = myWidth + (ctl.Tables as TXTextControl.TableBaseCollection).GetItem(TblID).Columns.GetItem(i).Width;
+            for (int i = 1; i <= ctl.Tables.GetItem(TblID).Columns.Count; i += 1)
+                myWidth = myWidth + ctl.Tables.GetItem(TblID).Columns.GetItem(i).Width;
             
             // The percentage is of the table's current total width, not the page width. With
             // columns of 1000 and 2000, 50 gives 1500. The result must fit Convert.ToInt16, or it
             // throws.
             nPercent = nPercent / 100 * myWidth;
-            (ctl.Tables as TXTextControl.TableBaseCollection).GetItem(TblID).Columns.GetItem(cCol).Width = Convert.ToInt16(nPercent);
+            ctl.Tables.GetItem(TblID).Columns.GetItem(cCol).Width = Convert.ToInt16(nPercent);
         }
         
         /// <summary>
@@ -332,15 +332,15 @@ namespace SelvaVex
             string[] item = cPercentList.Split(',');
             // The total is taken once, before any width changes, so every percentage refers to the
             // original table width rather than to one already partly resized.
-            for (int i = 1; i <= (ctl.Tables as TXTextControl.TableBaseCollection).GetItem(TblID).Columns.Count; i += 1)
-                myWidth = myWidth + (ctl.Tables as TXTextControl.TableBaseCollection).GetItem(TblID).Columns.GetItem(i).Width;
+            for (int i = 1; i <= ctl.Tables.GetItem(TblID).Columns.Count; i += 1)
+                myWidth = myWidth + ctl.Tables.GetItem(TblID).Columns.GetItem(i).Width;
 
-            for (int i = 1; i <= (ctl.Tables as TXTextControl.TableBaseCollection).GetItem(TblID).Columns.Count; i += 1)
+            for (int i = 1; i <= ctl.Tables.GetItem(TblID).Columns.Count; i += 1)
             {
                 if (i <= item.Length)
                 {
                     myPercent = Convert.ToDouble(item[i - 1]) / 100 * myWidth;
-                    (ctl.Tables as TXTextControl.TableBaseCollection).GetItem(TblID).Columns.GetItem(i).Width = Convert.ToInt16(myPercent);
+                    ctl.Tables.GetItem(TblID).Columns.GetItem(i).Width = Convert.ToInt16(myPercent);
                 }
             }
         }
@@ -350,8 +350,8 @@ namespace SelvaVex
             int retval = ctl.Selection.Start;
             // As with rows, Columns.Add works from the input position, so the caret is placed in
             // row 1 of SelCol first and then put back.
-            ctl.Selection.Start = (ctl.Tables as TXTextControl.TableBaseCollection).GetItem(TblID).Cells.GetItem(1, SelCol).Start;
-            (ctl.Tables as TXTextControl.TableBaseCollection).GetItem(TblID).Columns.Add(cPosition);
+            ctl.Selection.Start = ctl.Tables.GetItem(TblID).Cells.GetItem(1, SelCol).Start;
+            ctl.Tables.GetItem(TblID).Columns.Add(cPosition);
             ctl.Selection.Start = retval;
         }
         
@@ -363,7 +363,7 @@ namespace SelvaVex
         {
             double myValue = 0;
             for (int i = FromRow; i <= ToRow; i += 1)
-                myValue = myValue + val((ctl.Tables as TXTextControl.TableBaseCollection).GetItem(TblID).Cells.GetItem(i, Col).Text);
+                myValue = myValue + val(ctl.Tables.GetItem(TblID).Cells.GetItem(i, Col).Text);
 
             return myValue;
         }
@@ -371,8 +371,8 @@ namespace SelvaVex
         public double GetSum(int TblID, int Col)
         {
             double myValue = 0;
-            for (int i = 1; i <= (ctl.Tables as TXTextControl.TableBaseCollection).GetItem(TblID).Rows.Count; i += 1)
-                myValue = myValue + val((ctl.Tables as TXTextControl.TableBaseCollection).GetItem(TblID).Cells.GetItem(i, Col).Text);
+            for (int i = 1; i <= ctl.Tables.GetItem(TblID).Rows.Count; i += 1)
+                myValue = myValue + val(ctl.Tables.GetItem(TblID).Cells.GetItem(i, Col).Text);
 
             return myValue;
         }
@@ -424,7 +424,7 @@ namespace SelvaVex
         {
             TXTextControl.TableCell TblMy;
             int retval;
-            foreach (object currentTblMy in ((TXTextControl.TableBaseCollection)ctl.Tables).GetItem(TbiID).Cells)
+            foreach (object currentTblMy in ctl.Tables.GetItem(TbiID).Cells)
             {
                 TblMy = (TXTextControl.TableCell)currentTblMy;
                 switch (cVal)

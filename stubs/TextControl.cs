@@ -225,16 +225,13 @@ namespace TXTextControl
         public IEnumerator GetEnumerator() => doc.fields.OrderBy(f => f.Start).GetEnumerator();
     }
 
-    public class TableBaseCollection : IEnumerable
+    public class TableCollection : IEnumerable
     {
         internal Document doc;
 
         public Table GetItem(int id) => doc.tables.FirstOrDefault(t => t.ID == id);
         public IEnumerator GetEnumerator() => doc.tables.OrderBy(t => t.start).GetEnumerator();
-    }
 
-    public class TableCollection : TableBaseCollection
-    {
         // Puts a table of empty cells at the caret; its columns share a width of 9000.
         public void Add(int rows, int columns, int id)
         {
