@@ -420,13 +420,11 @@ namespace SelvaVex
             return Convert.ToDouble(Convert.ToDouble(myString).ToString("0.00"));
         }
         
-        private void SetTableBorder(short cVal, int TbiID)
+        private void SetTableBorder(short cVal, int TblID)
         {
-            TXTextControl.TableCell TblMy;
             int retval;
-            foreach (object currentTblMy in ctl.Tables.GetItem(TbiID).Cells)
+            foreach (TXTextControl.TableCell TblMy in ctl.Tables.GetItem(TblID).Cells)
             {
-                TblMy = (TXTextControl.TableCell)currentTblMy;
                 switch (cVal)
                 {
                     case -1:
