@@ -295,12 +295,12 @@ namespace SelvaVex
         
         public void AddTableRow(int TblID, int SelRow, int InsertNoRow, TXTextControl.TableAddPosition cPosition)
         {
-            int retval = ctl.Selection.Start;
+            int myStart = ctl.Selection.Start;
             // The caret is moved into row SelRow, column 1, because Rows.Add inserts relative to
             // the current input position. The caller's caret position is restored afterwards.
             ctl.Selection.Start = ctl.Tables.GetItem(TblID).Cells.GetItem(SelRow, 1).Start;
             ctl.Tables.GetItem(TblID).Rows.Add(cPosition, InsertNoRow);
-            ctl.Selection.Start = retval;
+            ctl.Selection.Start = myStart;
         }
         
         public void SetTableColWidth(int TblID, int cCol, int nWidth)
@@ -347,12 +347,12 @@ namespace SelvaVex
         
         public void AddTableCol(int TblID, int SelCol, TXTextControl.TableAddPosition cPosition)
         {
-            int retval = ctl.Selection.Start;
+            int myStart = ctl.Selection.Start;
             // As with rows, Columns.Add works from the input position, so the caret is placed in
             // row 1 of SelCol first and then put back.
             ctl.Selection.Start = ctl.Tables.GetItem(TblID).Cells.GetItem(1, SelCol).Start;
             ctl.Tables.GetItem(TblID).Columns.Add(cPosition);
-            ctl.Selection.Start = retval;
+            ctl.Selection.Start = myStart;
         }
         
         /// <summary>
@@ -422,7 +422,7 @@ namespace SelvaVex
         
         private void SetTableBorder(short cVal, int TblID)
         {
-            int retval;
+            int myZoom;
             foreach (TXTextControl.TableCell TblMy in ctl.Tables.GetItem(TblID).Cells)
             {
                 switch (cVal)
@@ -474,9 +474,9 @@ namespace SelvaVex
             
             // Stepping the zoom down by one and back to the same value forces the control to
             // redraw, so the new cell border widths show at once. The net zoom is unchanged.
-            retval = ctl.ZoomFactor;
-            ctl.ZoomFactor = retval - 1;
-            ctl.ZoomFactor = retval;
+            myZoom = ctl.ZoomFactor;
+            ctl.ZoomFactor = myZoom - 1;
+            ctl.ZoomFactor = myZoom;
         }
     }
 }
