@@ -383,20 +383,18 @@ namespace SelvaVex
         public double val(string cString)
         {
             string myString;
-            char[] tx;
             int i;
             // An empty cell counts as zero in the sums. A null argument is not covered and fails
-            // at ToCharArray.
+            // at cString.Length.
             if (cString == "")
             {
                 return 0;
             }
             
             myString = "";
-            tx = cString.ToCharArray();
             for (i = 0; i <= cString.Length - 1; i += 1)
             {
-                if ((tx[i] < '0' || tx[i] > '9') && tx[i] != '-' && tx[i] != '.')
+                if ((cString[i] < '0' || cString[i] > '9') && cString[i] != '-' && cString[i] != '.')
                 {
                     if (myString == "")
                     {
